@@ -5,19 +5,19 @@ namespace  Kompozyt12
         static void Main(string[] args)
         {
             Kierownik rektor = new Kierownik("Tomasz", "Wierzbicki", "rektor");
-            Pracownik rozszerzenia = new Pracownik("Marek", "Zieliński", "prorektor ds. nauki");
+            Pracownik prorektor = new Pracownik("Marek", "Zieliński", "prorektor ds. nauki");
             Kierownik dziekan = new Kierownik("Paweł", "Lis", "dziekan wydziału");
             Pracownik prodziekan = new Pracownik("Ewa", "Górska", "prodziekan ds. studentów");
             Kierownik kierownikKatedry = new Kierownik("Karol", "Mazur", "kierownik katedry");
-            Pracownik przypisania = new Pracownik("Robert", "Nowicki", "pracownik katedry");
-            Pracownik iteratory = new Pracownik("Michał", "Kaczmarek", "pracownik katedry");
+            Pracownik pierwszyPracownikKatedry = new Pracownik("Robert", "Nowicki", "pracownik katedry");
+            Pracownik drugiPracownikKatedry = new Pracownik("Michał", "Kaczmarek", "pracownik katedry");
 
-            rektor.DodajPodwładnego(rozszerzenia);
+            rektor.DodajPodwładnego(prorektor);
             rektor.DodajPodwładnego(dziekan);
             dziekan.DodajPodwładnego(kierownikKatedry);
             dziekan.DodajPodwładnego(prodziekan);
-            kierownikKatedry.DodajPodwładnego(przypisania);
-            kierownikKatedry.DodajPodwładnego(iteratory);
+            kierownikKatedry.DodajPodwładnego(pierwszyPracownikKatedry);
+            kierownikKatedry.DodajPodwładnego(drugiPracownikKatedry);
             
 // Tworzenie cyklu w celu sprawdzenia działania odwiedzającyZliczający
             kierownikKatedry.DodajPodwładnego(rektor);
@@ -50,8 +50,8 @@ namespace  Kompozyt12
             // 7.
             Console.WriteLine(rektor.Count());
             Console.WriteLine(rektor.ToList().Count);
-            IEnumerable<string> jeżeli = from Pracownik pracownik in rektor select pracownik.ToString();
-            Console.WriteLine(jeżeli.ToList().Count);
+            IEnumerable<string> opisy = from Pracownik pracownik in rektor select pracownik.ToString();
+            Console.WriteLine(opisy.ToList().Count);
             Console.WriteLine("----");
             
             IEnumerator<Pracownik> wyliczający = rektor.GetEnumerator();
