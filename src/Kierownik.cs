@@ -42,7 +42,7 @@ namespace Kompozyt12
                     {
                         p.PrzyjmijWizytę(odwiedzający, głębokość + 1);
                     }
-                    else Console.WriteLine($"Wykryto cykl");
+                    else Console.WriteLine("Wykryto cykl");
 
                 // Only the call at the starting depth clears the flags. A later walk from the same
                 // root then visits everyone again. With the demo data both counts print 7.
@@ -87,7 +87,7 @@ namespace Kompozyt12
             // This traversal uses the shared flags and also prints a message for each cycle it
             // finds.
             kierownik.PrzyjmijWizytę(spłaszczający, 0);
-            lista = (spłaszczający.Tablica).ToList();
+            lista = spłaszczający.Tablica.ToList();
         }
 
         /// <summary>
